@@ -1,0 +1,105 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// the engine's state is static, so all jobs are tested here, each on a fresh scene
+public class JobTests {
+	public JobTests() {
+		Time.timeScale = 1;
+		Example.Load();
+	}
+
+	static string Play(params string[] lines) {
+		foreach (var line in lines) Example.Play(line);
+		return Example.Status();
+	}
+
+	static Transform[] Cells() => GameObject.all.Where(o => o.name == "Cell").Select(o => o.transform).ToArray();
+
+	static float Step(Transform cell) {
+		cell.position = Vector2.zero;
+		cell.rotation.z = 0;
+		Play("");
+		return cell.position.y;
+	}
+
+	[Fact]
+	public void SpawnsThePopulationAtWholeNumbers() {
+		Assert.StartsWith("Population Size: 100 |", Play(""));
+		Assert.Equal(100, Cells().Length);
+		Assert.All(Cells(), c => Assert.True(new[] { c.position.x, c.position.y, c.rotation.z - 100 }.All(v => v % 1 == 0 && v >= -100 && v < 260) && c.position.x < 100 && c.position.y < 100));
+	}
+
+	[Fact]
+	public void CellsTakeSliderValuesAtTheirNextRefresh() {
+		Assert.Contains("| Velocity: 5 | Rotation: 0 | Sensitivity: 0 |", Play("frames 20", "velocity 5", "rotation 0", "sensitivity 0"));
+		var cell = Cells()[0];
+		Assert.Equal(0.2, Step(cell), 3);
+		Play("frames 15");
+		Assert.Equal(0.1, Step(cell), 3);
+	}
+
+	[Fact]
+	public void CellsMoveAlongTheirHeadingThenTurn() {
+		Play("sensitivity 0", "frames 20");
+		var cell = Cells()[0];
+		Step(cell);
+		Assert.Equal("0 0.2 3", $"{cell.position.x:0.###} {cell.position.y:0.###} {Math.Abs(cell.rotation.z)}");
+	}
+
+	[Fact]
+	public void CellsWrapAtTheEdgesOfTheView() {
+		Play("");
+		var cell = Cells()[0];
+		cell.position = new Vector2(200, -101);
+		Play("");
+		Assert.Equal("-177.778 100", $"{cell.position.x:0.###} {cell.position.y}");
+	}
+
+	[Fact]
+	public void CellsColourByTheirNeighbourCount() {
+		GameObject.Find("CellController").GetComponent<CellController>().populationSize = 28;
+		Play("velocity 0");
+		var cells = Cells();
+		// groups with 2, 5, 6 and 11 neighbours
+		for (int i = 0; i < 28; i++) cells[i].position = new Vector2(new[] { 3, 9, 16 }.Count(end => i >= end) * 30, 0);
+		Assert.Equal(new[] { "0 0 0 1 0", "30 0 0 0 1", "60 0 1 0 0", "90 0 1 1 0" }, Play("frames 20").Split('\n').Skip(1).Distinct());
+		cells[27].position = new Vector2(0, 90);
+		Assert.EndsWith("90 0 1 0 0\n0 90 0 1 0", Play("frames 15"));
+	}
+
+	[Fact]
+	public void TheWheelZoomsTheCamera() {
+		Assert.Contains("| Camera: 120 |", Play("scroll 1"));
+		Assert.Contains("| Camera: 80 |", Play("scroll -1", "scroll -1"));
+	}
+
+	[Fact]
+	public void PauseFreezesCellsButNotLabels() {
+		var paused = Play("frames 20", "pause");
+		Assert.EndsWith("| Time scale: 0", paused.Split('\n')[0]);
+		Assert.Equal(paused.Replace("Velocity: 10", "Velocity: 4"), Play("velocity 4", "frames 30"));
+		Play("pause");
+		Assert.Equal(0.2, Step(Cells()[0]), 3);
+	}
+
+	[Fact]
+	public void RestartSpawnsAFreshPopulationOnce() {
+		Play("");
+		var manager = GameObject.Find("Canvas").GetComponent<GameManager>();
+		var old = Cells();
+		manager.Restart();
+		Play("");
+		var fresh = Cells();
+		Assert.Equal(100, fresh.Except(old).Count());
+		manager.Restart();
+		Assert.Equal(fresh, Cells());
+	}
+
+	[Fact]
+	public void QuitQuitsTheApplication() {
+		Play("quit");
+		Assert.True(Application.quit);
+	}
+}
