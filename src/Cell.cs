@@ -85,12 +85,10 @@ public class Cell : MonoBehaviour
 		v = cellParameters.velocity;
 		angle = cellParameters.maxRotation;
 		beta2 = cellParameters.beta;
-		SortCollisions();
-		ColorCells();
-		// The counts are cleared after colouring, so FixedUpdate steers with zero counts except
-		// during the first frame of each cycle.
 		leftNum = 0;
 		rightNum = 0;
+		SortCollisions();
+		ColorCells();
 		yield return new WaitForSeconds(0.3f);
 		StartCoroutine(UpdateCells(0));
 	}

@@ -17,6 +17,8 @@ public class JobTests {
 
 	static Transform[] Cells() => GameObject.all.Where(o => o.name == "Cell").Select(o => o.transform).ToArray();
 
+	static void Population(int size) => GameObject.Find("CellController").GetComponent<CellController>().populationSize = size;
+
 	static float Step(Transform cell) {
 		cell.position = Vector2.zero;
 		cell.rotation.z = 0;
@@ -58,8 +60,20 @@ public class JobTests {
 	}
 
 	[Fact]
+	public void CellsTurnByTheSideTheirNeighbourIsOn() {
+		Population(2);
+		Play("velocity 0", "rotation 0");
+		var cells = Cells();
+		cells[0].position = new Vector2(-2, 0);
+		cells[1].position = new Vector2(2, 0);
+		cells[0].rotation.z = cells[1].rotation.z = 0;
+		Play("frames 20");
+		Assert.True(cells[0].rotation.z > 0 && cells[1].rotation.z < 0);
+	}
+
+	[Fact]
 	public void CellsColourByTheirNeighbourCount() {
-		GameObject.Find("CellController").GetComponent<CellController>().populationSize = 28;
+		Population(28);
 		Play("velocity 0");
 		var cells = Cells();
 		// groups with 2, 5, 6 and 11 neighbours
