@@ -30,7 +30,7 @@ public class JobTests {
 	public void SpawnsThePopulationAtWholeNumbers() {
 		Assert.StartsWith("Population Size: 100 |", Play(""));
 		Assert.Equal(100, Cells().Length);
-		Assert.All(Cells(), c => Assert.True(new[] { c.position.x, c.position.y, c.rotation.z - 100 }.All(v => v % 1 == 0 && v >= -100 && v < 260) && c.position.x < 100 && c.position.y < 100));
+		Assert.All(Cells(), c => Assert.True(c.position.x % 1 == 0 && c.position.y % 1 == 0 && c.rotation.z % 1 == 0 && c.position.x is >= -100 and < 100 && c.position.y is >= -100 and < 100 && c.rotation.z is >= 0 and < 360));
 	}
 
 	[Fact]
