@@ -36,7 +36,6 @@ public static class Example {
 		GameObject.all.Remove(prefab);
 		prefab.AddComponent<Cell>();
 		prefab.AddComponent<Renderer>();
-		prefab.AddComponent<Rigidbody2D>();
 		prefab.AddComponent<Collider2D>().radius = c.cellDetectionRange;
 		c.cellPrefab = prefab.transform;
 		(c.velocitySlider = ui.AddComponent<Slider>()).value = 10;
