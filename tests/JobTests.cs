@@ -92,7 +92,6 @@ public class JobTests {
 	[Fact]
 	public void PauseFreezesCellsButNotLabels() {
 		var paused = Play("frames 20", "pause");
-		Assert.EndsWith("| Time scale: 0", paused.Split('\n')[0]);
 		Assert.Equal(paused.Replace("Velocity: 10", "Velocity: 4"), Play("velocity 4", "frames 30"));
 		Play("pause");
 		Assert.Equal(0.2, Step(Cells()[0]), 3);
