@@ -15,6 +15,7 @@ public class GameManager : MonoBehaviour {
 		if(gameReset == false) {
 			gameReset = true;
 			Debug.Log("GAME RESET");
+			Time.timeScale = 1f;
 			Scene scene = SceneManager.GetActiveScene();
 			SceneManager.LoadScene(scene.name);
 		}

@@ -99,11 +99,11 @@ public class JobTests {
 
 	[Fact]
 	public void RestartSpawnsAFreshPopulationOnce() {
-		Play("");
+		Play("pause");
 		var manager = GameObject.Find("Canvas").GetComponent<GameManager>();
 		var old = Cells();
-		manager.Restart();
-		Play("");
+		Play("restart");
+		Assert.Equal(1, Time.timeScale);
 		var fresh = Cells();
 		Assert.Equal(100, fresh.Except(old).Count());
 		manager.Restart();
