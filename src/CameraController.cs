@@ -10,7 +10,7 @@ public class CameraController : MonoBehaviour
 		// narrows it.
 		if (Input.mouseScrollDelta.y > 0)
 			Camera.main.orthographicSize += cameraZoomSpeed;
-		else if (Input.mouseScrollDelta.y < 0)
+		else if (Input.mouseScrollDelta.y < 0 && Camera.main.orthographicSize > cameraZoomSpeed)
 			Camera.main.orthographicSize -= cameraZoomSpeed;
 		transform.position = newCameraSize;
     }
