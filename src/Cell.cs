@@ -8,7 +8,7 @@ public class Cell : MonoBehaviour
 	Rigidbody2D rb;
 	Renderer rend;
 
-	float v, angle, beta2, delta;
+	float v, angle, beta, delta;
 	int leftNum;
 	int rightNum;
 
@@ -23,7 +23,7 @@ public class Cell : MonoBehaviour
 		//intializes variables
 		v = cellParameters.velocity;
 		angle = cellParameters.maxRotation;
-		beta2 = cellParameters.beta;
+		beta = cellParameters.beta;
 
 		//starts coroutine which checks surrounding paramters every 0.3 seconds
 		StartCoroutine(UpdateCells(1));
@@ -32,7 +32,7 @@ public class Cell : MonoBehaviour
     public void FixedUpdate()
     {
 		//Calculates angle of rotation and calculates movement and rotation of cells
-		delta = angle + (beta2 * nearByCells.Count * Mathf.Sign(rightNum - leftNum));
+		delta = angle + (beta * nearByCells.Count * Mathf.Sign(rightNum - leftNum));
 		// Cells move along their local up axis, so the rotation applied afterwards sets the
 		// heading for the next step.
 		transform.Translate(Vector2.up * v * Time.fixedDeltaTime);
@@ -84,7 +84,7 @@ public class Cell : MonoBehaviour
 	IEnumerator UpdateCells(float delay) {
 		v = cellParameters.velocity;
 		angle = cellParameters.maxRotation;
-		beta2 = cellParameters.beta;
+		beta = cellParameters.beta;
 		leftNum = 0;
 		rightNum = 0;
 		SortCollisions();
