@@ -96,10 +96,10 @@ public class Cell : MonoBehaviour
 	//sorts nearby cells on the left and right sides aswell as a color control for cells nearby
 	public void SortCollisions() {
 		foreach(Transform cell in nearByCells) {
-			if(cell.transform.position.x < transform.position.x) {
+			if(cell.position.x < transform.position.x) {
 				leftNum++;
 			}
-			else if (cell.transform.position.x > transform.position.x) {
+			else if (cell.position.x > transform.position.x) {
 				rightNum++;
 			}
 		}
