@@ -16,8 +16,8 @@ public class Cell : MonoBehaviour
 
 	void Start() {
 		//links to cell controller script
-		GameObject parens = GameObject.Find("CellController");
-		cellParameters = parens.GetComponent<CellController>();
+		GameObject controller = GameObject.Find("CellController");
+		cellParameters = controller.GetComponent<CellController>();
 		rend = GetComponent<Renderer>();
 
 		//intializes variables
